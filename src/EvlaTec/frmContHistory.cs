@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using SqlCls;
 using Infragistics.Win.UltraWinGrid; 
 using SolvoRio.SyriTia;
 using SolvoRio.SyriTia.Report;

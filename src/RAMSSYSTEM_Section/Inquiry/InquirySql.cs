@@ -10,10 +10,6 @@ namespace SolvoRio.SyriTia.Inquiry
     public partial class InquirySql : SqlBaseLib
     {
         #region mthInquiry
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         public bool OpenWicTranshipExp(string scn, string contAgent, string Filter)
         {

@@ -9,7 +9,6 @@ using SolvoRio.SyriTia.Report;
 using SolvoRio.SyriTia.Utilities;
 using SolvoRio.MSSqlConnect;
 using SolvoRio.AccessRight.Access;
-using SolvoRio.SyriTia.Yard;
 
 
 

@@ -7,10 +7,6 @@ namespace SolvoRio.SyriTia.Inquiry
 {
     public partial class InquirySql : SqlBaseLib
     {
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         public bool OpenWicRestowSplit(string scn, string contAgent, string Filter)
         {

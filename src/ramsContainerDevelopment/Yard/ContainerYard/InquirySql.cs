@@ -1,15 +1,10 @@
 using System;
 using SolvoRio.MSSqlConnect;
-using RKPortal.AccessRights;
 
 namespace SolvoRio.SyriTia.Inquiry 
 {
   public partial class InquirySql: SqlBaseLib
   {
-		private static string EscapeSqlLiteral(string value)
-		{
-			return value == null ? null : value.Replace("'", "''");
-		}
 
 		public bool OpenWicDischargeNoSplit(string scn,string Filter)
 		{
