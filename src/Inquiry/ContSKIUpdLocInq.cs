@@ -480,6 +480,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
 		private void btnFilter_Click(object sender, System.EventArgs e)
 		{
+			Filter();
 		}
 
 		private void Filter()

@@ -502,7 +502,7 @@ namespace SolvoRio.SyriTia.Inquiry
             string strSql;
             bool bResult;
 
-             strSql = "SELECT    scn, containerno, contStatus, i.Operator,t.short_name AS contAgent, i.importer, cylocation, dateInCY, [size], contType, width, height, tonnage FROM ImportItem i  LEFT OUTER JOIN KPCREFTABLE.DBO.REF_TRADER_PROFILE t ON i.contAgent = t.trader_code "
+             strSql = "SELECT    scn, containerno, contStatus, i.Operator,t.short_name AS contAgent, i.importer, cylocation, dateInCY, [size], contType, width, height, tonnage, (SELECT MAX(cy.cycleno) FROM cycle cy WHERE cy.containerno = i.containerno AND cy.scn = i.scn) AS cycleno FROM ImportItem i  LEFT OUTER JOIN KPCREFTABLE.DBO.REF_TRADER_PROFILE t ON i.contAgent = t.trader_code "
                       + Filter + "ORDER BY containerno";
 
              if (reftbldb == "" || reftbldb == null)

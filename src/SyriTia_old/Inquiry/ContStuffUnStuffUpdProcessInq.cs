@@ -522,6 +522,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
 		private void btnFilter_Click(object sender, System.EventArgs e)
 		{
+			Filter();
 		}
 
         private void Filter()

@@ -172,7 +172,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
             string sqlSelect = " SELECT DISTINCT contAgent FROM ImportItem WHERE     scn ='" +
                  SqlLiteral(Filter) + "' UNION " +
-                 "(SELECT DISTINCT contAgent FROM ImportItem WHERE     (scn ='" + SqlLiteral(Filter) + "'))";
+                 "(SELECT DISTINCT contAgent FROM ExportItem WHERE     (scn ='" + SqlLiteral(Filter) + "'))";
 
             bool isOpen = base.OpenTable("ContAgent", sqlSelect, ref dsUser);
             return isOpen;
@@ -213,7 +213,7 @@ namespace SolvoRio.SyriTia.Inquiry
             string sqlSelect = "SELECT  c.containerno,i.contsize,i.operator,t.Short_name as contAgent,c.datestart,c.scn,s.vsl_name AS VeslIn,c.scnout,c.dateend, s1.vsl_name AS VeslOut,c.cycleno "
                     + "   FROM cycle c INNER JOIN Inward i ON c.cycleno = i.cycleno LEFT OUTER JOIN "
                     + " KPCEGATEWAY.dbo.master_scn s ON c.scn = s.internal_scn LEFT OUTER JOIN " 
-		            + " KPCEGATEWAY.dbo.master_scn s1 ON c.scn = s1.internal_scn LEFT OUTER JOIN "  
+		            + " KPCEGATEWAY.dbo.master_scn s1 ON c.scnout = s1.internal_scn LEFT OUTER JOIN "  
 		            + "  KPCREFTABLE.dbo.REF_TRADER_PROFILE t ON i.contagent = t.trader_code "
                     + Filter
                     + " order by c.containerno ";
@@ -236,7 +236,7 @@ namespace SolvoRio.SyriTia.Inquiry
                                         " FROM   cycle c INNER JOIN" +
                                              " Inward i ON c.cycleno = i.cycleno LEFT OUTER JOIN" +
                                              " KPCEGATEWAY.dbo.master_scn s ON c.scn = s.internal_scn LEFT OUTER JOIN" +
-                                             " KPCEGATEWAY.dbo.master_scn s1 ON c.scn = s1.internal_scn LEFT OUTER JOIN" +
+                                             " KPCEGATEWAY.dbo.master_scn s1 ON c.scnout = s1.internal_scn LEFT OUTER JOIN" +
                                              " KPCREFTABLE.dbo.REF_TRADER_PROFILE t1 ON s.sa = t1.trader_code LEFT OUTER JOIN" +
                                              " KPCREFTABLE.dbo.REF_TRADER_PROFILE t2 ON s1.sa = t2.trader_code "+
                                 " Where (c.cycleno ='" + SqlLiteral(cycleno) + "')";
