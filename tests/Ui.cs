@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -61,11 +62,15 @@ namespace SyriTia.Inquiry.Tests
             return true;
         }
 
-        /// <summary>Runs the action and closes every window it opens on top; returns those windows.</summary>
-        public static List<Form> Dialogs(Action action)
+        /// <summary>
+        /// Runs the action and answers every window it opens on top: its accept button (OK) where it
+        /// has one, else it is closed. Returns what each showed: a report's name, a message's text, or its title.
+        /// </summary>
+        public static List<string> Dialogs(Action action, Action<Form> inspect = null)
         {
             List<Form> before = Application.OpenForms.Cast<Form>().ToList();
             List<Form> seen = new List<Form>();
+            List<string> shown = new List<string>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += delegate
             {
@@ -73,23 +78,46 @@ namespace SyriTia.Inquiry.Tests
                 {
                     if (!f.Visible) continue;
                     seen.Add(f);
-                    f.Close();
+                    shown.Add(Describe(f));
+                    if (inspect != null) inspect(f);
+                    Button ok = f.AcceptButton as Button;
+                    if (ok != null) ok.PerformClick();
+                    else f.Close();
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); }
-            return seen;
+            return shown;
         }
 
-        public static T Get<T>(Form form, string name) where T : Control
+        private static string Describe(Form f)
         {
-            return (T)form.Controls.Find(name, true).Single();
+            PrintPreviewDialog preview = f as PrintPreviewDialog;
+            if (preview != null) return "report " + preview.Document.DocumentName;
+            if (f.GetType().Name == "MessageBoxForm")
+                return (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            return f.Text;
         }
 
-        public static void Click(Form form, string name)
+        public static IEnumerable<T> All<T>(Control parent) where T : Control
         {
-            Get<Button>(form, name).PerformClick();
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in All<T>(c)) yield return t;
+            }
+        }
+
+        /// <summary>A field of a form (its controls, its InquirySql).</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Click(Form form, string button)
+        {
+            Field<Button>(form, button).PerformClick();
             Application.DoEvents();
         }
     }

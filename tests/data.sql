@@ -77,3 +77,13 @@ INSERT INTO userpass VALUES ('u1','User One','ADMIN');
 INSERT INTO Userlog VALUES ('u1','2012-03-05 08:00:00','Inquiry','login');
 INSERT INTO Userlog VALUES ('U1','2012-03-05 09:00:00','Inquiry','filter');
 GO
+-- today's gate passes (Daily Gate In/Out opens on today)
+INSERT INTO gatepass VALUES ('GT1','SCN002','IN','TODU0000001','FCL','GP',20,11.5,'IID6','REG6','HL1','WTA1','SCN002','C01','OP1','AG1','8','8.6',GETDATE(),GETDATE(),1,NULL);
+INSERT INTO gatepass VALUES ('GT2','SCN002','IN','TODU0000002','MT','GP',40,3,'IID7','REG7','HL1','WTB1','SCN002','C02','OP1','AG1','8','9.6',GETDATE(),GETDATE(),1,NULL);
+INSERT INTO gatepass VALUES ('GT3','SCN002','OUT','TODU0000003','LCL','GP',45,7,'IID8','REG8','HL1','WTC1','SCN002','C03','OP1','AG2','8','9.6',GETDATE(),GETDATE(),1,NULL);
+-- stuffing / unstuffing still pending
+INSERT INTO StuffHdr VALUES ('ST2','SCN002','DOC3','CT1','Exporter B',0,0,NULL);
+INSERT INTO StuffItem VALUES ('ST2','SCN002','XYZU0000009','LCL',40,'OP1','A07',NULL,'GEN','Cocoa');
+INSERT INTO unstuffHdr VALUES ('US2','SCN002','DOC4','CT1','Importer B',0,0,NULL);
+INSERT INTO unstuffItem VALUES ('US2','SCN002','ABCU0000009','FCL',20,'OP1','A08',NULL,'GEN','Rice');
+GO
