@@ -261,7 +261,7 @@ namespace SqlServerStandIn
             var vals = res.Rows.Select(r => r[c]).Where(v => v != null).ToList();
             if (w == null)
             {
-                if (vals.Count == 0) w = W.Int;
+                if (vals.Count == 0) w = W.NVarChar;   // text takes any later value when a DataTable is refilled
                 else if (vals.All(v => v is long)) w = W.Int;
                 else if (vals.All(v => v is long || v is double)) w = W.Float;
                 else if (vals.All(v => v is string s && StoredDateTime.IsMatch(s))) w = W.DateTime;
