@@ -87,3 +87,11 @@ INSERT INTO StuffItem VALUES ('ST2','SCN002','XYZU0000009','LCL',40,'OP1','A07',
 INSERT INTO unstuffHdr VALUES ('US2','SCN002','DOC4','CT1','Importer B',0,0,NULL);
 INSERT INTO unstuffItem VALUES ('US2','SCN002','ABCU0000009','FCL',20,'OP1','A08',NULL,'GEN','Rice');
 GO
+-- an export agent that ships nothing in (LoadContAgent)
+INSERT INTO exportItem (refno, scn, containerno, contStatus, [size], contType, tonnage, Operator, contAgent, exporter, wicpicked, loaded, restow, transhipment)
+  VALUES ('E2','SCN002','XYZU0000005','FCL',20,'GP',9,'OP1','AG2','Exporter D',0,0,0,0);
+GO
+-- located at the very end of 7 March and at the start of 8 March (date filter bounds)
+INSERT INTO importItem (refno, scn, containerno, contStatus, [size], tonnage, unloaded, cylocation, dateInCY) VALUES ('R3','SCN003','EDGU0000001','FCL',20,5,1,'D01','2012-03-07 23:59:59');
+INSERT INTO importItem (refno, scn, containerno, contStatus, [size], tonnage, unloaded, cylocation, dateInCY) VALUES ('R3','SCN003','EDGU0000002','FCL',20,5,1,'D02','2012-03-08 00:00:00');
+GO
