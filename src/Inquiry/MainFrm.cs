@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SolvoRio.SyriTia.Sql;
+using SolvoRio.AccessRight.Access;
 
 namespace SolvoRio.SyriTia.Inquiry
 {
@@ -24,11 +25,11 @@ namespace SolvoRio.SyriTia.Inquiry
             ToolStripMenuItem wic = new ToolStripMenuItem("&WIC");
             wic.DropDownItems.Add("WIC Discharging List", null, delegate { WicInq(0); });
             wic.DropDownItems.Add("WIC Loading List", null, delegate { WicInq(1); });
-            wic.DropDownItems.Add("Working Berth Sheet", null, delegate { BerthPerformInq frm = new BerthPerformInq(); frm.User = User; frm.right.Print = 1; OpenScreen(frm); });
+            wic.DropDownItems.Add("Working Berth Sheet", null, delegate { BerthPerformInq frm = new BerthPerformInq(); frm.User = User; OpenScreen(frm, frm.right); });
             ToolStripMenuItem gate = new ToolStripMenuItem("&Gate");
-            gate.DropDownItems.Add("Daily Gate In/Out", null, delegate { DailyGateInOutInq frm = new DailyGateInOutInq(); frm.right.Print = 1; OpenScreen(frm); });
+            gate.DropDownItems.Add("Daily Gate In/Out", null, delegate { DailyGateInOutInq frm = new DailyGateInOutInq(); OpenScreen(frm, frm.right); });
             ToolStripMenuItem yard = new ToolStripMenuItem("&Yard");
-            yard.DropDownItems.Add("SKI Update Location", null, delegate { ContSKIUpdLocInq frm = new ContSKIUpdLocInq(); frm.right.Print = 1; OpenScreen(frm); });
+            yard.DropDownItems.Add("SKI Update Location", null, delegate { ContSKIUpdLocInq frm = new ContSKIUpdLocInq(); OpenScreen(frm, frm.right); });
             yard.DropDownItems.Add("Stuffing Update Process", null, delegate { StuffInq("Stuffing"); });
             yard.DropDownItems.Add("Unstuffing Update Process", null, delegate { StuffInq("UnStuffing"); });
             ToolStripMenuItem summary = new ToolStripMenuItem("&Summary");
@@ -48,28 +49,26 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             WicDiscInq frm = new WicDiscInq();
             frm.nWicMode = nWicMode;
-            frm.right.Print = 1;
-            OpenScreen(frm);
+            OpenScreen(frm, frm.right);
         }
 
         private void StuffInq(string FormType)
         {
             ContStuffUnStuffUpdProcessInq frm = new ContStuffUnStuffUpdProcessInq();
             frm.FormType = FormType;
-            frm.right.Print = 1;
-            OpenScreen(frm);
+            OpenScreen(frm, frm.right);
         }
 
         private void SummaryInq(int nType)
         {
             GenSummaryInq frm = new GenSummaryInq();
             frm.SetSummaryType = nType;
-            frm.right.Print = 1;
-            OpenScreen(frm);
+            OpenScreen(frm, frm.right);
         }
 
-        private void OpenScreen(Form frm)
+        private void OpenScreen(Form frm, AccessRights right)
         {
+            right.Print = 1;
             frm.Owner = this;
             frm.Show();
         }
