@@ -52,10 +52,14 @@ namespace SyriTia.Inquiry.Tests
             Assert.Equal("MV SEA STAR", Row("WICSCNINFO")["vsl_name"]);
             Assert.True(sql.OpenWicOpenCloseHatch("SCN001", "", ""));
             Assert.Equal(2, Convert.ToInt32(Row("WICHATCHCOUNT")["total"]));
+            Assert.True(sql.OpenWicOpenCloseHatch2("SCN001", "", ""));
+            Assert.Equal(3, Convert.ToInt32(Row("WICHATCHCOUNT")["Total"]));
             Assert.True(sql.OpenWicWorkTime("SCN001", ""));
             Assert.Equal(2100, Convert.ToInt32(Row("WICWORKTIME")["WorkMin"]));
             Assert.True(sql.OpenWicDelayinfo("SCN001", " ORDER BY starttime"));
             Assert.Equal(new[] { 30, 60 }, sql.dsUser.Tables["WICDELAYINFO"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["WorkMin"])));
+            Assert.True(sql.OpenWicDelayTime("SCN001", ""));
+            Assert.Equal(2, Count("WICDELAYTIME"));
             Assert.True(sql.OpenWicVoucher(" WHERE h.scn = 'SCN001' "));
             Assert.Equal(390, Convert.ToInt32(sql.dsUser.Tables["WICVOU"].Select("refno = 'R1'")[0]["ttlMin"]));
             Assert.True(sql.OpenWrkBerthPer(" WHERE w.scn = 'SCN001' "));
@@ -151,6 +155,10 @@ namespace SyriTia.Inquiry.Tests
             Assert.Equal(2, Count("ImpAgent"));
             Assert.True(sql.OpenWicChecPrintkList(" WHERE i.scn='SCN001' ", "SCN001"));
             Assert.Equal(new[] { 4, 1, 1 }, new[] { Count("WICLIST"), Count("WICLIST1"), Count("SKIHdr") });
+            Assert.True(sql.OpenWicChecPrintkList3(" WHERE i.scn='SCN001' ", "SCN001"));
+            Assert.Equal(new[] { 3, 1 }, new[] { Count("WICLIST"), Count("SKIHdr") });
+            Assert.True(sql.OpenWicChecPrintkList2(" WHERE i.scn='SCN001' ", "SCN001"));
+            Assert.Equal(4, Count("WICLIST"));
         }
 
         [Fact]

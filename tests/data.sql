@@ -31,6 +31,7 @@ INSERT INTO wicdishdr (refno, scn, craneno, craneoptr, workshift, startime, endt
 INSERT INTO wicdishdr (refno, scn, craneno, craneoptr, workshift, startime, endtime, rest, openhatch, closehatch, note) VALUES ('E1','SCN001','QC1','OP01','2','2012-03-06 09:30:00','2012-03-06 12:00:00',0,1,1,'loading');
 INSERT INTO wicdishdr (refno, scn, craneno, craneoptr, workshift, startime, endtime, rest, openhatch, closehatch, note) VALUES ('R2','SCN001','SC','OP02','3','2012-03-05 01:00:00','2012-03-05 05:00:00',1,0,0,'ship crane');
 INSERT INTO wicdishdr (refno, scn, craneno, craneoptr, workshift, startime, endtime, rest) VALUES ('R9','SCN002','QC2','OP01','1','2012-03-09 09:00:00','2012-03-09 10:00:00',0);
+INSERT INTO wicdishdr (refno, scn, craneno, craneoptr, workshift, startime, endtime, rest) VALUES ('R1','SCN003','QC2','OP02','1','2012-03-07 09:00:00','2012-03-07 10:00:00',0);
 INSERT INTO craneOperator VALUES ('OP01','Ali');
 INSERT INTO craneOperator VALUES ('OP02','Bakar');
 INSERT INTO wic VALUES ('R1','SCN001','ABCU0000001','R1',20,'2012-03-05 10:00:00','OP01','T1','Driver1','1',0,0,0,'1');

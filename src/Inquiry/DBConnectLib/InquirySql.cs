@@ -27,7 +27,7 @@ namespace SolvoRio.SyriTia.Inquiry
       strSql = strSql.Replace("KPCREFTABLE", reftbldb);
  
             
-      bResult = OpenTable("SKIHdr", strSql1, ref dsUser);
+      bResult = OpenTable("SKIHdr", strSql1, ref dsUser) && OpenTable("WICLIST", strSql, ref dsUser);
            
                
             

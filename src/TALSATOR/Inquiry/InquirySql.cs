@@ -27,7 +27,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
         public bool OpenWicOpenCloseHatch2(string scn, string OpenFilter, string CloseFilter)
         {
-            string sqlSelect = "Select openCount - ( openCount -  ( Select count(*) as closeCount From WICHATCH Where scn = '" + SqlLiteral(scn.Trim()) + "'  And StartCloseHatch Is Not Null And EndCloseHatch Is Not Null )) as Total From ( Select count(*) as openCount From WICHATCH Where scn = '" + SqlLiteral(scn.Trim()) + "' And StartOpenHatch Is Not Null And EndOpenHatch Is Not Null ) OpenHatch ";
+            string sqlSelect = "Select openCount + ( Select count(*) as closeCount From WICHATCH Where scn = '" + SqlLiteral(scn.Trim()) + "'  And StartCloseHatch Is Not Null And EndCloseHatch Is Not Null ) as Total From ( Select count(*) as openCount From WICHATCH Where scn = '" + SqlLiteral(scn.Trim()) + "' And StartOpenHatch Is Not Null And EndOpenHatch Is Not Null ) OpenHatch ";
 
             bool isOpen = base.OpenTable("WICHATCHCOUNT", sqlSelect, ref dsUser);
             
@@ -537,7 +537,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
             sqlSelect1 = sqlSelect1.Replace("KPCEGATEWAY", egwaydb);
 
-            bool isOpen = base.OpenTable("SKIHdr", sqlSelect1, ref dsUser);
+            bool isOpen = base.OpenTable("SKIHdr", sqlSelect1, ref dsUser) && OpenWicChecPrintkList(Filter, scnno);
             return isOpen;
 
         }

@@ -177,7 +177,7 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             string sql = "SELECT d.scn, d.Refno, d.starttime, d.endtime, DATEDIFF([minute], d.starttime, d.endtime) AS ttlMin " +
                           " FROM wicDelay d INNER JOIN " +
-                          " wicdishdr h ON d.Refno = h.refno " +
+                          " wicdishdr h ON d.Refno = h.refno AND d.scn = h.scn " +
                           " WHERE (d.scn = '" + EscapeSqlLiteral(scn) + "') " + Filter;
 
             bool fFound = OpenTable("WICDELAYTIME", sql, ref dsUser);
