@@ -52,6 +52,11 @@ namespace SyriTia.Inquiry.Tests
             return Ui.Field<Control>(frm, name).Text;
         }
 
+        private static void Activate(Form frm)
+        {
+            typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { EventArgs.Empty });
+        }
+
         private static void SetText(Form frm, string name, string text)
         {
             Ui.Field<Control>(frm, name).Text = text;
@@ -63,10 +68,12 @@ namespace SyriTia.Inquiry.Tests
             Ui.Run(() =>
             {
                 WicDiscInq frm = (WicDiscInq)OpenFromMenu("WIC Discharging List");
+                Activate(frm);
                 Ui.Dialogs(() => Ui.Click(frm, "btnLookSCN"));
                 Assert.Equal("SCN001", Text(frm, "txtSCN"));
                 Ui.Dialogs(() => Ui.Click(frm, "btnLookCrnOptr"));
-                Assert.Equal("OP01", Text(frm, "txtCraneOptr"));
+                Activate(frm);
+                Assert.Equal("SCN001 OP01", Text(frm, "txtSCN") + " " + Text(frm, "txtCraneOptr"));
                 SetText(frm, "txtCraneOptr", "");
 
                 Ui.Click(frm, "btnFilter");
@@ -77,9 +84,9 @@ namespace SyriTia.Inquiry.Tests
                 Assert.Equal(new[] { "3", "1", "1", "0", "0" },
                     new[] { Text(frm, "hdrPicked"), Text(frm, "hdrUnPick"), Text(frm, "hdrRestowB"), Text(frm, "hdrRestowBV"), Text(frm, "hdrRestowY") });
 
-                SetText(frm, "txtSCN", "SCN001");
                 Assert.Equal(new[] { "report WICCraneIMP" }, Ui.Dialogs(() => Ui.Click(frm, "btnPrint")));
                 Assert.Equal("MV SEA STAR", frm.sql.dsUser.Tables["SKIHdr"].Rows[0]["vesselName"]);
+                Assert.Equal(4, frm.sql.dsUser.Tables["WICLIST"].Rows.Count);
             });
         }
 
@@ -94,8 +101,8 @@ namespace SyriTia.Inquiry.Tests
                 Assert.Equal(3, frm.sql.dsUser.Tables["WICDISCSTAT"].Rows.Count);
                 Assert.Equal(new[] { "1", "2", "3", "2" }, new[] { Text(frm, "hdr20"), Text(frm, "hdr40"), Text(frm, "hdrTtl"), Text(frm, "hdrFCL") });
 
-                SetText(frm, "txtSCN", "SCN001");
                 Assert.Equal(new[] { "report WICCraneEXP" }, Ui.Dialogs(() => Ui.Click(frm, "btnPrint")));
+                Assert.Equal(new[] { 1, 3 }, new[] { frm.sql.dsUser.Tables["SKIHdr"].Rows.Count, frm.sql.dsUser.Tables["WICLIST"].Rows.Count });
             });
         }
 

@@ -756,6 +756,7 @@ namespace SolvoRio.SyriTia.Inquiry
 		private void WicDiscInq_Activated(object sender, System.EventArgs e)
 		{
 			InitialControlVal(panel1);
+			this.Activated -= new System.EventHandler(this.WicDiscInq_Activated);
 		}
 
 		private void dbGrid_InitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
@@ -870,8 +871,6 @@ namespace SolvoRio.SyriTia.Inquiry
 
 			wicsumm.OnSummary += new WICGridSummary(OnSummary);
 			DbGridSummary();
-			
-			InitialControlVal(panel1);
 		}		
 
 
