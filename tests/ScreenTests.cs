@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SolvoRio.SyriTia.Inquiry;
 using Xunit;
@@ -129,6 +130,9 @@ namespace SyriTia.Inquiry.Tests
             {
                 DailyGateInOutInq frm = (DailyGateInOutInq)OpenFromMenu("Daily Gate In/Out");
                 Assert.Equal(3, frm.sql.dsUser.Tables["GATEPASS"].Rows.Count);
+                Thread screenThread = Thread.CurrentThread;
+                bool filledElsewhere = false;
+                frm.sql.dsUser.Tables["GATEPASS"].RowChanged += delegate { filledElsewhere |= Thread.CurrentThread != screenThread; };
                 Assert.True(Ui.Until(() => Text(frm, "hdrTtl") == "3"));
                 Assert.Equal(new[] { "1", "1", "1", "21.5" }, new[] { Text(frm, "hdr20"), Text(frm, "hdr40"), Text(frm, "hdr45"), Text(frm, "hdrTonnage") });
 
@@ -144,6 +148,7 @@ namespace SyriTia.Inquiry.Tests
                 Assert.True(Ui.Until(() => Text(frm, "lblPrintInProcess") == ""));
                 DataRow sum = frm.sql.dsUser.Tables["ContSum"].Rows[0];
                 Assert.Equal(new object[] { 1, 2, 3, 5 }, new[] { sum["inc_20"], sum["inc_40"], sum["inc_unit"], sum["inc_tues"] }.Select(Convert.ToInt32).Cast<object>());
+                Assert.False(filledElsewhere, "Filter or Print filled the grid's table on another thread");
 
                 frm.right.Print = 0;
                 Assert.Equal(new[] { "Access Denied..." }, Ui.Dialogs(() => Ui.Click(frm, "btnPrint")));

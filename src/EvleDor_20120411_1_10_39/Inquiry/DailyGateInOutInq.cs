@@ -615,8 +615,7 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             lblPrintInProcess.Text = "Please wait while filter in progress...... !";
             OpenTable();
-            myDelegate = new DelegatePrint(OpenTable);
-            myDelegate.BeginInvoke(new AsyncCallback(OnCallBackFilter), null);
+            lblPrintInProcess.Text = "";
 
 
         }
@@ -631,8 +630,8 @@ namespace SolvoRio.SyriTia.Inquiry
 
             lblPrintInProcess.Text = "Printing in Progress.....";
 
-            myDelegate = new DelegatePrint(CallRpt);
-            myDelegate.BeginInvoke(new AsyncCallback(OnCallBackPrint), null);
+            CallRpt();
+            lblPrintInProcess.Text = "";
 
             rptObj.RptTitle = "Daily GatePass Listing";
             rptObj.UserID = SolvoRio.SyriTia.Sql.RefTableSql.pub_Userid;
@@ -710,7 +709,7 @@ namespace SolvoRio.SyriTia.Inquiry
             {
                 myDelegate.EndInvoke(ar);
 
-                lblPrintInProcess.Text = "";
+                BeginInvoke((MethodInvoker)delegate { lblPrintInProcess.Text = ""; });
             }
             catch (Exception E)
             {
@@ -723,7 +722,7 @@ namespace SolvoRio.SyriTia.Inquiry
             try
             {
                 myDelegate.EndInvoke(ar);
-                lblPrintInProcess.Text = "";
+                BeginInvoke((MethodInvoker)delegate { lblPrintInProcess.Text = ""; });
             }
             catch (Exception E)
             {
