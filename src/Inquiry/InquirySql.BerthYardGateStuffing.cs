@@ -516,12 +516,12 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             string strSql;
             bool bResult;
-            strSql = "SELECT  s.scn, sh.doc_no as reffno, s.containerno, s.contStatus, rtf.trader_name as Operator, s.location, s.newlocation, s.cargotype, s.size, sh.stuffed, sh.completed, s.cargoDesc  FROM StuffItem s  Left Outer Join StuffHdr sh On sh.scn = s.scn  and sh.refno = s.refno  Left Outer Join BrinenoRefTable.dbo.Ref_Trader_Profile rtf On rtf.trader_code = s.Operator "
+            strSql = "SELECT  s.scn, sh.doc_no as reffno, s.containerno, s.contStatus, rtf.trader_name as Operator, s.location, s.newlocation, s.cargotype, s.size, sh.stuffed, sh.completed, s.cargoDesc  FROM StuffItem s  Left Outer Join StuffHdr sh On sh.scn = s.scn  and sh.refno = s.refno  Left Outer Join KPCREFTABLE.dbo.Ref_Trader_Profile rtf On rtf.trader_code = s.Operator "
                        + Filter + "ORDER BY s.containerno";
             
             if (reftbldb == "" || reftbldb == null)
                 reftbldb = ConfigurationManager.AppSettings["RefSqlDatabase"];
-            strSql = strSql.Replace("BrinenoRefTable", reftbldb);
+            strSql = strSql.Replace("KPCREFTABLE", reftbldb);
 
             bResult = OpenTable("ContStuffUpdProcess", strSql, ref dsUser);
 

@@ -98,12 +98,12 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             string sqlSelect = "SELECT distinct w.SCN,s.vsl_name, s.voy_no, s.along_site, s.atd " +
                         "From Wicdishdr w  inner join KPCEGATEWAY.dbo.master_scn s on (w.scn=s.scn_no)  " +
-                        "AND w.scn NOT IN(SELECT w.SCN FROM BRINENOVoucher.dbo.WrkBerthPerf w  INNER JOIN KPCEGATEWAY.dbo.master_scn s ON (w.scn = s.scn_no)) " + Filter;
+                        "AND w.scn NOT IN(SELECT w.SCN FROM kpcvoucher.dbo.WrkBerthPerf w  INNER JOIN KPCEGATEWAY.dbo.master_scn s ON (w.scn = s.scn_no)) " + Filter;
 
             if (egwaydb == "" || egwaydb == null) { egwaydb = System.Configuration.ConfigurationManager.AppSettings["GatewaySqlDatabase"]; }
             if (voucherdb == "" || voucherdb == null) { voucherdb = System.Configuration.ConfigurationManager.AppSettings["VoucherSqlDatabase"]; }
 
-            sqlSelect = sqlSelect.Replace("BRINENOVoucher", voucherdb);
+            sqlSelect = sqlSelect.Replace("kpcvoucher", voucherdb);
             sqlSelect = sqlSelect.Replace("KPCEGATEWAY", egwaydb);
 
 

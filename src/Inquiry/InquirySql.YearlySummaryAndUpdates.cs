@@ -16,13 +16,13 @@ namespace SolvoRio.SyriTia.Inquiry
                               " FROM unstuffItem s " +
                               " Left Outer Join unstuffHdr sh On sh.scn = s.scn " +
                               " and sh.refno = s.refno " +
-                              " Left Outer Join BrinenoRefTable.dbo.Ref_Trader_Profile rtf On rtf.trader_code = s.Operator " +
+                              " Left Outer Join KPCREFTABLE.dbo.Ref_Trader_Profile rtf On rtf.trader_code = s.Operator " +
                                Filter + "ORDER BY s.containerno";
             
            if (reftbldb == "" || reftbldb == null)
                reftbldb = ConfigurationManager.AppSettings["RefSqlDatabase"];
 
-           fetchSQL = fetchSQL.Replace("BrinenoRefTable", reftbldb);
+           fetchSQL = fetchSQL.Replace("KPCREFTABLE", reftbldb);
 
            return OpenTable("ContStuffUpdProcess", fetchSQL, ref dsUser);
         }
