@@ -189,12 +189,12 @@ namespace SolvoRio.SyriTia.Inquiry
         {
             bool fAllOk = false;
 
-            bool fFound = !setStoragePrintedSQLCmd();
+            bool fFailed = !setStoragePrintedSQLCmd();
 
-            if (!fFound)
+            if (!fFailed)
             {
-                fFound = !(UpdateTable(TableName, ref ad, ref dsUser));
-                if (!fFound) fAllOk = true; else
+                fFailed = !(UpdateTable(TableName, ref ad, ref dsUser));
+                if (!fFailed) fAllOk = true; else
                     ErrMsg = GetErrorMsg;
             }
 

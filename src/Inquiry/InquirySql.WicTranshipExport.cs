@@ -1,9 +1,9 @@
-#region ڳ Namespaces ۳
+#region Namespaces
 
 using System;
 using SolvoRio.MSSqlConnect;
 
-#endregion ڳ Namespaces ۳
+#endregion Namespaces
 
 namespace SolvoRio.SyriTia.Inquiry
 {

@@ -72,13 +72,13 @@ namespace SolvoRio.SyriTia.Inquiry
              n_size = Convert.ToInt32(size);
             switch (n_size)
             {
-               case (int) 20:
+               case 20:
                     summ.n20++;
                     break;
-               case (int)40:
+               case 40:
                     summ.n40++;
                      break;
-               case (int)45:
+               case 45:
                    summ.n45++;
                    break;
             }
