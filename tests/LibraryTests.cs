@@ -153,11 +153,11 @@ namespace SyriTia.Inquiry.Tests
             Assert.Equal(new object[] { "AG2" }, sql.dsUser.Tables["ContAgent"].Rows.Cast<DataRow>().Select(r => r["contAgent"]));
             Assert.True(sql.OpenImpAgent("SCN001"));
             Assert.Equal(2, Count("ImpAgent"));
-            Assert.True(sql.OpenWicChecPrintkList(" WHERE i.scn='SCN001' ", "SCN001"));
+            Assert.True(sql.OpenWicCheckPrintList(" WHERE i.scn='SCN001' ", "SCN001"));
             Assert.Equal(new[] { 4, 1, 1 }, new[] { Count("WICLIST"), Count("WICLIST1"), Count("SKIHdr") });
-            Assert.True(sql.OpenWicChecPrintkList3(" WHERE i.scn='SCN001' ", "SCN001"));
+            Assert.True(sql.OpenWicCheckPrintList3(" WHERE i.scn='SCN001' ", "SCN001"));
             Assert.Equal(new[] { 3, 1 }, new[] { Count("WICLIST"), Count("SKIHdr") });
-            Assert.True(sql.OpenWicChecPrintkList2(" WHERE i.scn='SCN001' ", "SCN001"));
+            Assert.True(sql.OpenWicCheckPrintList2(" WHERE i.scn='SCN001' ", "SCN001"));
             Assert.Equal(4, Count("WICLIST"));
         }
 

@@ -10,7 +10,7 @@ namespace SolvoRio.SyriTia.Inquiry
     public partial class InquirySql : SqlBaseLib
     {
         //////////////////////////////
-        public bool OpenWicChecPrintkList3(string Filter, string scnno)
+        public bool OpenWicCheckPrintList3(string Filter, string scnno)
         {
     
             string strSql;

@@ -501,7 +501,7 @@ namespace SolvoRio.SyriTia.Inquiry
         }
 
 
-        public bool OpenWicChecPrintkList(string Filter,string scnno)
+        public bool OpenWicCheckPrintList(string Filter,string scnno)
         {
             string sqlSelect = "SELECT i.containerno, i.cylocation, i.Operator, i.contStatus, i.[size], i.tonnage, i.hblno, i.importer, w.datepick, w.craneoprt, w.trailerno, w.driver,w.shift, i.scn,i.refno,i.wicpicked, i.contAgent, i.contType, w.restowB, w.restowV " +
                        "FROM   ImportItem i LEFT OUTER JOIN " +
@@ -525,7 +525,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
         }
 
-        public bool OpenWicChecPrintkList2(string Filter, string scnno)
+        public bool OpenWicCheckPrintList2(string Filter, string scnno)
         {
             string sqlSelect1 = "select refNo,SCN,shipAgentName as SA,voy_no as voyNo,vsl_id as vesselID,vsl_name as vesselName,berth_no as berthNo from importHdr i left outer join KPCEGATEWAY.dbo.master_scn s " +
                           "on i.scn = s.internal_scn  where SCN='" + SqlLiteral(scnno) + "'";
@@ -537,7 +537,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
             sqlSelect1 = sqlSelect1.Replace("KPCEGATEWAY", egwaydb);
 
-            bool isOpen = base.OpenTable("SKIHdr", sqlSelect1, ref dsUser) && OpenWicChecPrintkList(Filter, scnno);
+            bool isOpen = base.OpenTable("SKIHdr", sqlSelect1, ref dsUser) && OpenWicCheckPrintList(Filter, scnno);
             return isOpen;
 
         }

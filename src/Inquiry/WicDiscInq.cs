@@ -918,14 +918,14 @@ namespace SolvoRio.SyriTia.Inquiry
 			string tempq = " WHERE (i.SCN='"+txtSCN.Text.Replace("'", "''")+"')";
 			if(nWicMode==0)
 			{
-				if(sql.OpenWicChecPrintkList2(tempq, txtSCN.Text))
+				if(sql.OpenWicCheckPrintList2(tempq, txtSCN.Text))
 					rptObj.callReport("WICCraneIMP",false, this, ref sql.dsUser);
 				else
 					MessageBox.Show(sql.GetErrorMsg);
 			}
 			else
 			{
-				if(sql.OpenWicChecPrintkList3(tempq, txtSCN.Text))
+				if(sql.OpenWicCheckPrintList3(tempq, txtSCN.Text))
 					rptObj.callReport("WICCraneEXP",false, this, ref sql.dsUser);
 				else
 					MessageBox.Show(sql.GetErrorMsg);
