@@ -290,7 +290,7 @@ namespace SolvoRio.SyriTia.Inquiry
             this.Controls.Add(this.panel2);
             this.Name = "BerthPerformInq";
             this.Text = "Working Berth Sheet";
-            this.Load += new System.EventHandler(this.ContInYardInq_Load);
+            this.Load += new System.EventHandler(this.BerthPerformInq_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -298,7 +298,7 @@ namespace SolvoRio.SyriTia.Inquiry
         }
 		#endregion
 
-        private void ContInYardInq_Load(object sender, System.EventArgs e)
+        private void BerthPerformInq_Load(object sender, System.EventArgs e)
         {
             refsql.SetConnection = sql.GetConnection;
             rptObj.sUserName_p = User;

@@ -391,7 +391,7 @@ namespace SolvoRio.SyriTia.Inquiry
 			this.Controls.Add(this.dbGrid);
 			this.Name = "ContSKIUpdLocInq";
 			this.Text = "Update Location In SKI Inquiry";
-			this.Load += new System.EventHandler(this.ActivityInq_Load);
+			this.Load += new System.EventHandler(this.ContSKIUpdLocInq_Load);
 			this.Activated += new System.EventHandler(this.ContSKIUpdLocInq_Activated);
 			((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
 			this.panel1.ResumeLayout(false);
@@ -401,7 +401,7 @@ namespace SolvoRio.SyriTia.Inquiry
 		}
 		#endregion
 
-		private void ActivityInq_Load(object sender, System.EventArgs e)
+		private void ContSKIUpdLocInq_Load(object sender, System.EventArgs e)
 		{
 			refsql.SetConnection = sql.GetConnection;
 

@@ -390,7 +390,7 @@ namespace SolvoRio.SyriTia.Inquiry
             this.Controls.Add(this.dbGrid);
             this.Name = "ContStuffUnStuffUpdProcessInq";
             this.Text = "Update Process In Stuffing Inquiry";
-            this.Load += new System.EventHandler(this.ActivityInq_Load);
+            this.Load += new System.EventHandler(this.ContStuffUnStuffUpdProcessInq_Load);
             this.Activated += new System.EventHandler(this.ContStuffUnStuffUpdProcessInq_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
             this.panel2.ResumeLayout(false);
@@ -400,7 +400,7 @@ namespace SolvoRio.SyriTia.Inquiry
         }
 		#endregion
 
-		private void ActivityInq_Load(object sender, System.EventArgs e)
+		private void ContStuffUnStuffUpdProcessInq_Load(object sender, System.EventArgs e)
 		{
 			refsql.SetConnection= sql.GetConnection;
             if (FormType.Equals("Stuffing"))

@@ -438,7 +438,7 @@ namespace SolvoRio.SyriTia.Inquiry
             this.hdrRestowY.Name = "hdrRestowY";
             this.hdrRestowY.Size = new System.Drawing.Size(42, 21);
             this.hdrRestowY.TabIndex = 98;
-            this.hdrRestowY.Click += new System.EventHandler(this.label8_Click);
+            this.hdrRestowY.Click += new System.EventHandler(this.hdrRestowY_Click);
             // 
             // hdrUnPick
             // 
@@ -717,7 +717,7 @@ namespace SolvoRio.SyriTia.Inquiry
             this.Controls.Add(this.dbGrid);
             this.Name = "WicDiscInq";
             this.Text = "Import Inquiry";
-            this.Load += new System.EventHandler(this.ImportInq_Load);
+            this.Load += new System.EventHandler(this.WicDiscInq_Load);
             this.Activated += new System.EventHandler(this.WicDiscInq_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
             this.panel1.ResumeLayout(false);
@@ -728,7 +728,7 @@ namespace SolvoRio.SyriTia.Inquiry
         }
 		#endregion
 
-		private void ImportInq_Load(object sender, System.EventArgs e)
+		private void WicDiscInq_Load(object sender, System.EventArgs e)
 		{
 		
 			chkDate.Checked = false;
@@ -938,7 +938,7 @@ namespace SolvoRio.SyriTia.Inquiry
 			dPickTo.Enabled =chkDate.Checked;
 		}
 
-		private void label8_Click(object sender, System.EventArgs e)
+		private void hdrRestowY_Click(object sender, System.EventArgs e)
 		{
 		
 		}
