@@ -91,7 +91,7 @@ namespace SyriTia.Inquiry.Tests
         }
 
         [Fact]
-        public void LocationDateFilterRunsFromOneSecondPastMidnightToTheDaysLastSecond()
+        public void DateFiltersTakeEachDayFromMidnightToItsLastMoment()
         {
             Ui.Run(() =>
             {
@@ -107,7 +107,22 @@ namespace SyriTia.Inquiry.Tests
                 Ui.Field<DateTimePicker>(ski, "dDateFr").Value = new DateTime(2012, 3, 8);
                 Ui.Field<DateTimePicker>(ski, "dDateTo").Value = new DateTime(2012, 3, 8);
                 Ui.Click(ski, "btnFilter");
-                Assert.Empty(Containers(ski.sql.dsUser.Tables["ContSKIUpdLoc"]));
+                Assert.Equal(new[] { "EDGU0000002" }, Containers(ski.sql.dsUser.Tables["ContSKIUpdLoc"]));
+
+                WicDiscInq wic = Show(new WicDiscInq { nWicMode = 0 });
+                SetText(wic, "txtSCN", "SCN003");
+                Ui.Field<CheckBox>(wic, "chkDate").Checked = true;
+                Ui.Field<DateTimePicker>(wic, "dPickFr").Value = new DateTime(2012, 3, 7);
+                Ui.Field<DateTimePicker>(wic, "dPickTo").Value = new DateTime(2012, 3, 7);
+                Ui.Click(wic, "btnFilter");
+                Assert.Equal("2", Text(wic, "hdrTtl"));
+
+                DailyGateInOutInq gate = Show(new DailyGateInOutInq());
+                Ui.Field<DateTimePicker>(gate, "dCheckInFr").Value = new DateTime(2012, 3, 7);
+                Ui.Field<DateTimePicker>(gate, "dCheckInTo").Value = new DateTime(2012, 3, 7);
+                Ui.Click(gate, "btnFilter");
+                Assert.True(Ui.Until(() => Text(gate, "lblPrintInProcess") == ""));
+                Assert.Equal(new[] { "EDGU0000003" }, Containers(gate.sql.dsUser.Tables["GATEPASS"]));
             });
         }
 

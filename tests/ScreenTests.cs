@@ -252,7 +252,7 @@ namespace SyriTia.Inquiry.Tests
                 DataTable summary = frm.sql.dsUser.Tables["SUMMARY"];
                 Assert.Equal(12, summary.Rows.Count);
                 DataRow march = summary.Rows[2];
-                Assert.Equal(new object[] { 3, 1 }, new[] { march[1], march[2] }.Select(Convert.ToInt32).Cast<object>());
+                Assert.Equal(new object[] { 4, 1 }, new[] { march[1], march[2] }.Select(Convert.ToInt32).Cast<object>());
 
                 string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
                 int before = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;

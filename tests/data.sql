@@ -92,7 +92,10 @@ GO
 INSERT INTO exportItem (refno, scn, containerno, contStatus, [size], contType, tonnage, Operator, contAgent, exporter, wicpicked, loaded, restow, transhipment)
   VALUES ('E2','SCN002','XYZU0000005','FCL',20,'GP',9,'OP1','AG2','Exporter D',0,0,0,0);
 GO
--- located at the very end of 7 March and at the start of 8 March (date filter bounds)
-INSERT INTO importItem (refno, scn, containerno, contStatus, [size], tonnage, unloaded, cylocation, dateInCY) VALUES ('R3','SCN003','EDGU0000001','FCL',20,5,1,'D01','2012-03-07 23:59:59');
+-- located, picked or gated at the very start or end of 7 March or at the start of 8 March (date filter bounds)
+INSERT INTO importItem (refno, scn, containerno, contStatus, [size], tonnage, unloaded, cylocation, dateInCY) VALUES ('R3','SCN003','EDGU0000001','FCL',20,5,1,'D01','2012-03-07 23:59:59.500');
 INSERT INTO importItem (refno, scn, containerno, contStatus, [size], tonnage, unloaded, cylocation, dateInCY) VALUES ('R3','SCN003','EDGU0000002','FCL',20,5,1,'D02','2012-03-08 00:00:00');
+INSERT INTO wic VALUES ('R3','SCN003','EDGU0000001','R3',20,'2012-03-07 00:00:00','OP02','T8','Driver8','1',0,0,0,'1');
+INSERT INTO wic VALUES ('R3','SCN003','EDGU0000002','R3',20,'2012-03-07 23:59:59.500','OP02','T9','Driver9','1',0,0,0,'1');
+INSERT INTO gatepass VALUES ('GP6','SCN003','IN','EDGU0000003','MT','GP',20,2,'IID9','REG9','HL1','WAF1','SCN003','D03','OP1','AG1','8','8.6','2012-03-06 08:00:00','2012-03-07 00:00:00',1,NULL);
 GO

@@ -512,8 +512,8 @@ namespace SolvoRio.SyriTia.Inquiry
 
 			if (chkDate.Checked)
 				if ( rbDone.Checked)
-					sqlDate = " (dateInCy >= '" + dDateFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND " +
-						"dateInCy <= '" + dDateTo.Value.ToString("dd/MMM/yyyy") + " 23:59:59') AND ";
+					sqlDate = " (dateInCy >= '" + dDateFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND " +
+						"dateInCy < '" + dDateTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND ";
 
 			if (rbPending.Checked)
 				statusFlag =

@@ -576,7 +576,7 @@ namespace SolvoRio.SyriTia.Inquiry
             DateTime dt = System.DateTime.Now;
             DateTime dt1 = System.DateTime.Now.AddDays(1);
             cmbType.Text = "ALL";
-            string sqlStmt = "  AND (g.checkinOn >= '" + dt.ToString("dd/MMM/yyyy") + " 00:00:00' AND g.checkinOn <= '" + dt1.ToString("dd/MMM/yyyy") + " 00:00:00') And g.gateType in ('IN','OUT') ";
+            string sqlStmt = "  AND (g.checkinOn >= '" + dt.ToString("dd/MMM/yyyy") + " 00:00:00' AND g.checkinOn < '" + dt1.ToString("dd/MMM/yyyy") + " 00:00:00') And g.gateType in ('IN','OUT') ";
 
             if (sql.OpenDailyGateInOutTable(sqlStmt))
             {
@@ -643,19 +643,19 @@ namespace SolvoRio.SyriTia.Inquiry
             string sqlStmt = "";
             if (cmbType.SelectedItem.Equals("ALL"))
             {
-               sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND g.checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND (g.gateType = 'IN' OR g.gateType='OUT') ";
+               sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND g.checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND (g.gateType = 'IN' OR g.gateType='OUT') ";
             }
             else
             {
                 if (cmbType.SelectedItem.Equals("IN"))
                 {
-                    sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND g.checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND g.gateType = 'IN' ";
+                    sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND g.checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND g.gateType = 'IN' ";
                 }
                 else
                 {
                     if (cmbType.SelectedItem.Equals("OUT"))
                     {
-                        sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND g.checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND g.gateType = 'OUT' ";
+                        sqlStmt = "  AND (g.checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND g.checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND g.gateType = 'OUT' ";
                     }
                 }
             }
@@ -675,19 +675,19 @@ namespace SolvoRio.SyriTia.Inquiry
                 string sqlStmt = "";
                 if (cmbType.SelectedItem.Equals("ALL"))
                 {
-                    sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND (gateType = 'IN' OR gateType='OUT') ";
+                    sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND (gateType = 'IN' OR gateType='OUT') ";
                 }
                 else
                 {
                     if (cmbType.SelectedItem.Equals("IN"))
                     {
-                        sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND gateType = 'IN' ";
+                        sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND gateType = 'IN' ";
                     }
                     else
                     {
                         if (cmbType.SelectedItem.Equals("OUT"))
                         {
-                            sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:01' AND checkinOn <= '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND gateType = 'OUT' ";
+                            sqlStmt = "  AND (checkinOn >= '" + dCheckInFr.Value.ToString("dd/MMM/yyyy") + " 00:00:00' AND checkinOn < '" + dCheckInTo.Value.AddDays(1).ToString("dd/MMM/yyyy") + " 00:00:00') AND gateType = 'OUT' ";
                         }
                     }
                 }

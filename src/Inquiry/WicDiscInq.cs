@@ -851,8 +851,8 @@ namespace SolvoRio.SyriTia.Inquiry
 
 			if(chkDate.Checked)
 				strDateCls= " ( w.datepick>= '"+ dPickFr.Value.ToString("dd/MMM/yyyy") 
-					+ " 00:00:01' AND w.datepick <= '" + dPickTo.Value.ToString("dd/MMM/yyyy")
-					+ " 23:59:59') AND ";
+					+ " 00:00:00' AND w.datepick < '" + dPickTo.Value.AddDays(1).ToString("dd/MMM/yyyy")
+					+ " 00:00:00') AND ";
 
 			strWhereCls = strQ2 + strDateCls;
 			if(!strWhereCls.Equals(""))
