@@ -161,6 +161,13 @@ namespace SyriTia.Inquiry.Tests
                 Assert.True(Ui.Until(() => Text(frm, "lblPrintInProcess") == ""));
                 Assert.Equal(new[] { "ABCU0000001" }, Containers(frm.sql.dsUser.Tables["GATEPASS"]));
 
+                // the type is picked from its list by its first letter, not typed
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Ui.Field<ComboBox>(frm, "cmbType"), new object[] { new KeyPressEventArgs('i') });
+                Ui.Click(frm, "btnFilter");
+                Assert.True(Ui.Until(() => Text(frm, "lblPrintInProcess") == ""));
+                Assert.Equal(new[] { "ABCU0000005", "ABCU0000006", "ABCU0000007" }, Containers(frm.sql.dsUser.Tables["GATEPASS"]).OrderBy(c => c));
+
                 Ui.Field<ComboBox>(frm, "cmbType").SelectedItem = "ALL";
                 Ui.Dialogs(() => Ui.Click(frm, "btnPrint"));
                 Assert.True(Ui.Until(() => Text(frm, "lblPrintInProcess") == ""));

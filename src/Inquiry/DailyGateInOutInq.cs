@@ -455,6 +455,7 @@ namespace SolvoRio.SyriTia.Inquiry
             // 
             // cmbType
             // 
+            this.cmbType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbType.Items.AddRange(new object[] {
             "ALL",
             "IN",
