@@ -70,11 +70,13 @@ namespace SyriTia.Inquiry.Tests
             {
                 WicDiscInq frm = (WicDiscInq)OpenFromMenu("WIC Discharging List");
                 Activate(frm);
-                Ui.Dialogs(() => Ui.Click(frm, "btnLookSCN"));
+                List<Form> lookups = new List<Form>();
+                Ui.Dialogs(() => Ui.Click(frm, "btnLookSCN"), lookups.Add);
                 Assert.Equal("SCN001", Text(frm, "txtSCN"));
-                Ui.Dialogs(() => Ui.Click(frm, "btnLookCrnOptr"));
+                Ui.Dialogs(() => Ui.Click(frm, "btnLookCrnOptr"), lookups.Add);
                 Activate(frm);
                 Assert.Equal("SCN001 OP01", Text(frm, "txtSCN") + " " + Text(frm, "txtCraneOptr"));
+                Assert.All(lookups, f => Assert.True(f.IsDisposed));
                 SetText(frm, "txtCraneOptr", "");
 
                 Ui.Click(frm, "btnFilter");
@@ -161,7 +163,8 @@ namespace SyriTia.Inquiry.Tests
             Ui.Run(() =>
             {
                 ContSKIUpdLocInq frm = (ContSKIUpdLocInq)OpenFromMenu("SKI Update Location");
-                Ui.Dialogs(() => Ui.Click(frm, "btnLookSCN"));
+                List<Form> dialogs = new List<Form>();
+                Ui.Dialogs(() => Ui.Click(frm, "btnLookSCN"), dialogs.Add);
                 Assert.Equal("SCN002", Text(frm, "txtSCN"));
                 SetText(frm, "txtSCN", "SCN001");
                 Ui.Field<RadioButton>(frm, "rbDone").Checked = true;
@@ -174,9 +177,10 @@ namespace SyriTia.Inquiry.Tests
                 Point cell = FirstRowPoint(grid);
                 string vessels = null;
                 List<string> shown = Ui.Dialogs(() => DoubleClick(grid, cell),
-                    f => vessels = Text(f, "lbVesselIn") + " > " + Text(f, "lbVesselOut"));
+                    f => { vessels = Text(f, "lbVesselIn") + " > " + Text(f, "lbVesselOut"); dialogs.Add(f); });
                 Assert.Equal(new[] { "Container History" }, shown);
                 Assert.Equal("V123/MV SEA STAR > V456/MV OCEAN", vessels);
+                Assert.All(dialogs, f => Assert.True(f.IsDisposed));
 
                 Assert.Equal(new[] { "report updLocInSKI" }, Ui.Dialogs(() => Ui.Click(frm, "btnPrint")));
             });
@@ -208,8 +212,12 @@ namespace SyriTia.Inquiry.Tests
                 Assert.Equal(new[] { "report updProcessInqStuffing" }, Ui.Dialogs(() => Ui.Click(stuff, "btnPrint")));
 
                 ContStuffUnStuffUpdProcessInq unstuff = (ContStuffUnStuffUpdProcessInq)OpenFromMenu("Unstuffing Update Process");
-                Ui.Dialogs(() => Ui.Click(unstuff, "btnCont"));
+                Activate(unstuff);
+                Form lookup = null;
+                Ui.Dialogs(() => Ui.Click(unstuff, "btnCont"), f => lookup = f);
+                Activate(unstuff);
                 Assert.Equal("ABCU0000001", Text(unstuff, "txtContainer"));
+                Assert.True(lookup.IsDisposed);
                 SetText(unstuff, "txtContainer", "");
                 Ui.Field<RadioButton>(unstuff, "rbPending").Checked = true;
                 Ui.Click(unstuff, "btnFilter");

@@ -333,6 +333,7 @@ namespace SolvoRio.SyriTia.Inquiry
                         break;
                 }
             }
+            LookUp.Dispose();
         }
 
         private void btnLookSCN_Click(object sender, System.EventArgs e)
@@ -450,6 +451,8 @@ namespace SolvoRio.SyriTia.Inquiry
                     lbVesselName.Text = f.sSelected[1];
                     txtata.Text = f.sSelected[5];
             }
+            f.Dispose();
+            LookUp.Dispose();
             }
             catch (Exception ex)
             {

@@ -460,6 +460,7 @@ namespace SolvoRio.SyriTia.Inquiry
 						break;
 				}
 			}
+			uFrm.Dispose();
 		}
 
 		private void btnCont_Click(object sender, System.EventArgs e)
@@ -553,6 +554,7 @@ namespace SolvoRio.SyriTia.Inquiry
 					UFrm.sql.SetConnection = sql.GetConnection;
 					UFrm.cycleno = row.Cells["cycleno"].Value.ToString();
 					UFrm.ShowDialog(this);
+					UFrm.Dispose();
 				}
 			}
 		}

@@ -418,6 +418,7 @@ namespace SolvoRio.SyriTia.Inquiry
 		private void ContStuffUnStuffUpdProcessInq_Activated(object sender, System.EventArgs e)
 		{
 			InitialControlVal(this.panel1);//Clear all the TextBox		
+			this.Activated -= new System.EventHandler(this.ContStuffUnStuffUpdProcessInq_Activated);
 		}
 
         private void dbGrid_InitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
@@ -480,6 +481,7 @@ namespace SolvoRio.SyriTia.Inquiry
 						break;
 				}
 			}
+			dlg.Dispose();
 		}
 
 		private void btnCont_Click(object sender, System.EventArgs e)

@@ -823,6 +823,7 @@ namespace SolvoRio.SyriTia.Inquiry
 						break;
 				}
 			}
+			frm.Dispose();
 		}
 
 
