@@ -519,8 +519,7 @@ namespace SolvoRio.SyriTia.Inquiry
 
             sqlSelect1 = sqlSelect1.Replace("KPCEGATEWAY", egwaydb);
 
-                                                       base.OpenTable("SKIHdr", sqlSelect1, ref dsUser);
-            bool isOpen = base.OpenTable("WICLIST", sqlSelect, ref dsUser);
+            bool isOpen = base.OpenTable("SKIHdr", sqlSelect1, ref dsUser) && base.OpenTable("WICLIST", sqlSelect, ref dsUser);
             return isOpen;
 
         }

@@ -108,9 +108,6 @@ namespace SolvoRio.SyriTia.Inquiry
                     default:
                         throw new Exception(TableName + " Not Exist!");
                 }
-
-                ad.Update(dsUser, TableName);
-                updated = true;
             }
             catch (Exception er)
             {

@@ -101,6 +101,7 @@ namespace SolvoRio.SyriTia.Report
 			float scale = total > pageWidth ? pageWidth / total : 1;
 			for (int c = 0; c < fWidths.Length; c++)
 				fWidths[c] = fWidths[c] * scale;
+			if (fntColHead != null) { fntColHead.Dispose(); fntCell.Dispose(); }
 			fntColHead = new Font("Arial", 8 * scale, FontStyle.Bold);
 			fntCell = new Font("Arial", 8 * scale);
 		}
